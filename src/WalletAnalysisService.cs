@@ -39,22 +39,26 @@ namespace belmeTec
         public WalletAnalysisService(WalletQueryOptions options)
         {
             this.options = options;
-            blockstreamBase = BaseAddress("wallet_api_blockstream");
-            blockscoutBase = BaseAddress("wallet_api_blockscout");
-            tronGridBase = BaseAddress("wallet_api_trongrid");
-            tokenviewBase = BaseAddress("wallet_api_tokenview");
-            ratesBase = BaseAddress("wallet_api_rates");
+            // Read from the .config file itself, as frmLogin does, so an edited file takes effect
+            // at the next run.
+            AppSettingsSection app = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings;
+            blockstreamBase = Setting(app, "wallet_api_blockstream").TrimEnd('/');
+            blockscoutBase = Setting(app, "wallet_api_blockscout").TrimEnd('/');
+            tronGridBase = Setting(app, "wallet_api_trongrid").TrimEnd('/');
+            tokenviewBase = Setting(app, "wallet_api_tokenview").TrimEnd('/');
+            ratesBase = Setting(app, "wallet_api_rates").TrimEnd('/');
             int timeoutSeconds;
-            if (!int.TryParse(ConfigurationManager.AppSettings["wallet_api_timeout_seconds"], out timeoutSeconds) || timeoutSeconds <= 0)
+            if (!int.TryParse(Setting(app, "wallet_api_timeout_seconds"), out timeoutSeconds) || timeoutSeconds <= 0)
             {
                 timeoutSeconds = 30;
             }
             http = new HttpClient { Timeout = TimeSpan.FromSeconds(timeoutSeconds) };
         }
 
-        private static string BaseAddress(string key)
+        private static string Setting(AppSettingsSection app, string key)
         {
-            return (ConfigurationManager.AppSettings[key] ?? string.Empty).TrimEnd('/');
+            KeyValueConfigurationElement setting = app.Settings[key];
+            return setting == null ? string.Empty : setting.Value;
         }
 
         /// <summary>

@@ -38,21 +38,30 @@ namespace belmeTec.Tests
         }
 
         /// <summary>
-        /// Runs the action while a timer answers every message box with the given result, and
-        /// returns the texts of the boxes in the order they opened.
+        /// Runs the action while a timer answers every message box with the given result and accepts
+        /// every file dialog, and returns the texts of the boxes in the order they opened.
         /// </summary>
-        public static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
+        public static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.Yes)
         {
             var texts = new List<string>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(IsMessageBox).ToList())
+                    List<Form> open = Application.OpenForms.Cast<Form>().ToList();
+                    List<Form> boxes = open.Where(box => box.GetType().GetField("msgbox_text", Private) != null).ToList();
+                    foreach (Form box in boxes)
                     {
-                        FieldInfo text = box.GetType().GetField("msgbox_text", Private);
-                        texts.Add(text == null ? box.Text : Convert.ToString(text.GetValue(box)));
+                        texts.Add(Convert.ToString(box.GetType().GetField("msgbox_text", Private).GetValue(box)));
                         box.DialogResult = answer;
+                    }
+                    // A file dialog takes the file name the form put into it; its own questions
+                    // (such as overwriting) are message boxes, answered first.
+                    foreach (Form dialog in boxes.Count > 0 ? new List<Form>() : open.Where(form => form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm").ToList())
+                    {
+                        // Clicked after this tick returns, so that the timer answers what the click opens.
+                        Button accept = Descendants(dialog).OfType<Button>().First(button => button.Text == "Save" || button.Text == "Open");
+                        dialog.BeginInvoke(new Action(accept.PerformClick));
                     }
                 };
                 timer.Start();
@@ -86,9 +95,16 @@ namespace belmeTec.Tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         }
 
-        private static bool IsMessageBox(Form form)
+        private static IEnumerable<Control> Descendants(Control parent)
         {
-            return form.GetType().FullName.Contains("MessageBox");
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control descendant in Descendants(child))
+                {
+                    yield return descendant;
+                }
+            }
         }
     }
 }

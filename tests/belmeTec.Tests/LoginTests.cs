@@ -1,4 +1,3 @@
-using System.Configuration;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,33 +7,18 @@ namespace belmeTec.Tests
 {
     public class LoginTests
     {
-        private static void SaveAccount(string imei, string password)
-        {
-            string key = (string)typeof(frmLogin).GetField("aeskey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            Configuration configuration = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            configuration.AppSettings.Settings["app_set_imei"].Value = imei.Length == 0 ? string.Empty : aes64.AESEncrypt(imei, key);
-            configuration.AppSettings.Settings["app_set_password"].Value = password.Length == 0 ? string.Empty : aes64.AESEncrypt(password, key);
-            configuration.AppSettings.Settings["app_set_remeberme"].Value = imei.Length == 0 ? "no" : "yes";
-            configuration.Save(ConfigurationSaveMode.Modified);
-        }
-
         [Fact]
         public void StartShowsVersionAndRestoresSavedAccount()
         {
-            SaveAccount("866123456789012", "密码pass");
-            try
+            string key = (string)typeof(frmLogin).GetField("aeskey", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            using (new AppSettingsOverride("app_set_imei", aes64.AESEncrypt("866123456789012", key),
+                "app_set_password", aes64.AESEncrypt("密码pass", key), "app_set_remeberme", "yes"))
+            using (var form = new frmLogin())
             {
-                using (var form = new frmLogin())
-                {
-                    Assert.Equal("866123456789012", FormDriver.Get<TextBox>(form, "txtImei").Text);
-                    Assert.Equal("密码pass", FormDriver.Get<TextBox>(form, "txtPassword").Text);
-                    Assert.Equal("4.0", FormDriver.Get<Label>(form, "labelVesion").Text);
-                    Assert.True(FormDriver.Get<CheckBox>(form, "checkBoxRemeberMe").Checked);
-                }
-            }
-            finally
-            {
-                SaveAccount(string.Empty, string.Empty);
+                Assert.Equal("866123456789012", FormDriver.Get<TextBox>(form, "txtImei").Text);
+                Assert.Equal("密码pass", FormDriver.Get<TextBox>(form, "txtPassword").Text);
+                Assert.Equal("4.0", FormDriver.Get<Label>(form, "labelVesion").Text);
+                Assert.True(FormDriver.Get<CheckBox>(form, "checkBoxRemeberMe").Checked);
             }
         }
 
