@@ -352,15 +352,6 @@ namespace belmeTec
             {
                 return ((decimal)value).ToString(DecimalFormat, CultureInfo.InvariantCulture);
             }
-            if (value is double)
-            {
-                return FormatDouble((double)value);
-            }
-            if (value is float)
-            {
-                // The float's own shortest text, so 0.1f stays "0.1" rather than 0.100000001490116.
-                return FormatDouble(double.Parse(((float)value).ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
-            }
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 

@@ -4,7 +4,7 @@
 # Tokenview "vipapi". The tests and tries use it instead of the real services. It serves made-up
 # transfers from chain_ledger.json (next to this script) and computes every answer from them:
 # balances, totals, counts, page cuts and cursors. It listens only on 127.0.0.1.
-# The HTTP contract is the chain-api sheet the C# client is written from.
+# It answers exactly the requests that WalletAnalysisService (src/) makes, in the services' JSON shapes.
 #
 # Usage: python3 stubs/chain_standin.py [port]      (default port 18645)
 import base64
