@@ -59,7 +59,7 @@ namespace belmeTec
             try
             {
                 JObject stored = JObject.Parse(File.ReadAllText(SettingsPath, Encoding.UTF8));
-                JsonConvert.PopulateObject(stored.ToString(), settings);
+                JsonSerializer.CreateDefault().Populate(stored.CreateReader(), settings);
                 settings.TokenviewApiKey = Unprotect((string)stored[TokenviewKeyField]);
                 settings.TronGridApiKey = Unprotect((string)stored[TronGridKeyField]);
             }
