@@ -18,9 +18,6 @@ namespace belmeTec
     {
         private const string DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
         private const string DecimalFormat = "0.############################";
-        private const string FirstDetailSheetName = "交易明细";
-        private const int XlsMaxDataRows = 65535;
-        private const int XlsxMaxDataRows = 1000000;
         private const int ColumnWidth = 18 * 256;
 
         public static DataTable ImportExcelToDataTable(string filePath, bool firstRowIsHeader)
@@ -124,25 +121,8 @@ namespace belmeTec
             ICellStyle headerStyle = workbook.CreateCellStyle();
             headerStyle.SetFont(headerFont);
 
-            WriteSheet(workbook.CreateSheet(sheetName), summary, 0, summary.Rows.Count, headerStyle);
-            if (includeDetails && details != null)
-            {
-                // Detail rows are split over 交易明细, 交易明细2, ... within the format's row limit.
-                int maxRows = isXls ? XlsMaxDataRows : XlsxMaxDataRows;
-                int start = 0;
-                int sheetNumber = 1;
-                do
-                {
-                    string name = sheetNumber == 1
-                        ? FirstDetailSheetName
-                        : FirstDetailSheetName + sheetNumber.ToString(CultureInfo.InvariantCulture);
-                    int count = Math.Min(maxRows, details.Rows.Count - start);
-                    WriteSheet(workbook.CreateSheet(name), details, start, count, headerStyle);
-                    start += count;
-                    sheetNumber++;
-                }
-                while (start < details.Rows.Count);
-            }
+            // Only the summary is written: the form passes no details and keeps them in a CSV.
+            WriteSheet(workbook.CreateSheet(sheetName), summary, headerStyle);
 
             using (var stream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
             {
@@ -300,7 +280,7 @@ namespace belmeTec
             return converted != 0m || value == 0d ? converted.ToString(DecimalFormat, CultureInfo.InvariantCulture) : roundTrip;
         }
 
-        private static void WriteSheet(ISheet sheet, DataTable table, int startRow, int rowCount, ICellStyle headerStyle)
+        private static void WriteSheet(ISheet sheet, DataTable table, ICellStyle headerStyle)
         {
             IRow header = sheet.CreateRow(0);
             for (int c = 0; c < table.Columns.Count; c++)
@@ -310,9 +290,9 @@ namespace belmeTec
                 cell.CellStyle = headerStyle;
                 sheet.SetColumnWidth(c, ColumnWidth);
             }
-            for (int r = 0; r < rowCount; r++)
+            for (int r = 0; r < table.Rows.Count; r++)
             {
-                DataRow source = table.Rows[startRow + r];
+                DataRow source = table.Rows[r];
                 IRow row = sheet.CreateRow(r + 1);
                 for (int c = 0; c < table.Columns.Count; c++)
                 {
@@ -321,19 +301,8 @@ namespace belmeTec
                     {
                         continue;
                     }
-                    ICell cell = row.CreateCell(c);
-                    if (value is int || value is long || value is decimal || value is double)
-                    {
-                        cell.SetCellValue(Convert.ToDouble(value, CultureInfo.InvariantCulture));
-                    }
-                    else if (value is DateTime)
-                    {
-                        cell.SetCellValue(((DateTime)value).ToString(DateTimeFormat, CultureInfo.InvariantCulture));
-                    }
-                    else
-                    {
-                        cell.SetCellValue(Convert.ToString(value, CultureInfo.InvariantCulture));
-                    }
+                    // Result tables hold only text columns.
+                    row.CreateCell(c).SetCellValue(Convert.ToString(value, CultureInfo.InvariantCulture));
                 }
             }
         }

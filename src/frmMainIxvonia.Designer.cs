@@ -98,7 +98,7 @@ namespace belmeTec
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "frmMainIxvonia";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "布谷鸟工具箱";
+            this.Text = "工具箱";
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.ResumeLayout(false);

@@ -39,7 +39,7 @@ namespace belmeTec
             this.labelSteps.Name = "labelSteps";
             this.labelSteps.Size = new System.Drawing.Size(296, 84);
             this.labelSteps.TabIndex = 0;
-            this.labelSteps.Text = "注册账号：\r\n1. 在手机上安装并打开布谷鸟 APP；\r\n2. 在 APP 内按提示注册账号，IMEI 即为登录账号；\r\n3. 在 APP 内购买激活码开通会员后，即可登录 PC 版本。";
+            this.labelSteps.Text = "注册账号：\r\n1. 在手机上安装并打开 APP；\r\n2. 在 APP 内按提示注册账号，IMEI 即为登录账号；\r\n3. 在 APP 内购买激活码开通会员后，即可登录 PC 版本。";
             // 
             // linkLabelHelp
             // 

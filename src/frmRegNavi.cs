@@ -21,7 +21,7 @@ namespace belmeTec
             }
             catch (Exception ex)
             {
-                MessageBox.Show("无法打开帮助页面：\r\n" + ex.Message, "布谷鸟基站", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("无法打开帮助页面：\r\n" + ex.Message, "注册账号", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

@@ -13,10 +13,9 @@ import sys
 import time
 from datetime import datetime, timezone
 from decimal import Decimal
-from hashlib import sha256
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from pathlib import Path
-from urllib.parse import parse_qs, unquote, urlencode, urlsplit
+from urllib.parse import parse_qs, unquote, urlsplit
 
 LEDGER = json.loads((Path(__file__).resolve().parent / "chain_ledger.json").read_text(encoding="utf-8"))
 B58 = "123456789ABCDEFGHJKLMNPQRSTUVWXYZabcdefghijkmnopqrstuvwxyz"
@@ -89,10 +88,6 @@ def usdt_balance(rows, a):
     return received - sent
 
 
-def block_hash(height):
-    return sha256(b"standin-btc-block-%d" % height).hexdigest()
-
-
 def iso(t):
     return datetime.fromtimestamp(t, timezone.utc).strftime("%Y-%m-%dT%H:%M:%S.000000Z")
 
@@ -103,13 +98,6 @@ def dec(raw, decimals):
     return s.rstrip("0").rstrip(".") if "." in s else s
 
 
-def b58_payload(a):
-    n = 0
-    for c in a:
-        n = n * 58 + B58.index(c)
-    return n.to_bytes(25, "big")[1:21]
-
-
 # ---- /blockstream (Esplora)
 
 def esplora_tx(t):
@@ -118,11 +106,10 @@ def esplora_tx(t):
                      "prevout": {"scriptpubkey_address": ad, "value": v}} for p, n, ad, v in t["vin"]],
             "vout": [{"scriptpubkey_address": ad, "value": v} for ad, v in t["vout"]],
             "fee": sum(i[3] for i in t["vin"]) - sum(o[1] for o in t["vout"]),
-            "status": {"confirmed": True, "block_height": t["height"],
-                       "block_hash": block_hash(t["height"]), "block_time": t["time"]}}
+            "status": {"confirmed": True, "block_height": t["height"], "block_time": t["time"]}}
 
 
-def blockstream(p, q, req):
+def blockstream(p, q):
     if len(p) not in (2, 4, 5) or p[0] != "address" or p[2:4] not in ([], ["txs", "chain"]):
         return None
     if not is_btc(p[1]):
@@ -172,7 +159,7 @@ def scout_transfer(t):
             "type": "token_transfer", "log_index": t["log_index"]}
 
 
-def blockscout(p, q, req):
+def blockscout(p, q):
     if (len(p) not in (2, 3) or p[0] != "addresses"
             or p[2:] not in ([], ["token-balances"], ["transactions"], ["token-transfers"])):
         return None
@@ -204,9 +191,8 @@ def blockscout(p, q, req):
 def tron_tx(t):
     if t["kind"] == "transfer":
         kind, value = "TransferContract", {"amount": t["value"], "owner_address": t["from"], "to_address": t["to"]}
-    else:   # the USDT transfer(to, value) call sent by the owner
-        data = "a9059cbb" + b58_payload(t["to"]).hex().rjust(64, "0") + format(t["value"], "064x")
-        kind, value = "TriggerSmartContract", {"owner_address": t["from"], "contract_address": USDT_TRON, "data": data}
+    else:   # the USDT transfer call sent by the owner
+        kind, value = "TriggerSmartContract", {"owner_address": t["from"], "contract_address": USDT_TRON}
     return {"txID": t["id"], "blockNumber": t["height"], "block_timestamp": t["time"] * 1000,
             "ret": [{"contractRet": "SUCCESS"}],
             "raw_data": {"contract": [{"type": kind, "parameter": {"value": value}}]}}
@@ -218,7 +204,7 @@ def tron_trc20(t):
             "token_info": {"symbol": "USDT", "address": USDT_TRON, "decimals": 6, "name": "Tether USD"}}
 
 
-def tron_page(rows, render, q, req):
+def tron_page(rows, render, q):
     try:
         limit = max(1, min(200, int(q.get("limit", "20"))))
     except ValueError:
@@ -232,13 +218,10 @@ def tron_page(rows, render, q, req):
     meta = {"at": int(time.time() * 1000), "page_size": len(page)}
     if offset + limit < len(rows):
         meta["fingerprint"] = base64.urlsafe_b64encode(b"offset:%d" % (offset + limit)).decode().rstrip("=")
-        host = req.headers.get("Host") or "127.0.0.1:%d" % req.server.server_address[1]
-        query = urlencode(dict(q, fingerprint=meta["fingerprint"]))
-        meta["links"] = {"next": "http://%s%s?%s" % (host, urlsplit(req.path).path, query)}
     return 200, {"data": [render(r) for r in page], "success": True, "meta": meta}
 
 
-def trongrid(p, q, req):
+def trongrid(p, q):
     if len(p) < 3 or p[:2] != ["v1", "accounts"] or p[3:] not in ([], ["transactions"], ["transactions", "trc20"]):
         return None
     a = p[2]
@@ -256,13 +239,13 @@ def trongrid(p, q, req):
         return 200, {"data": [account], "success": True, "meta": {"at": int(time.time() * 1000), "page_size": 1}}
     if len(p) == 4:
         rows = [dict(r, kind="transfer") for r in moves] + [dict(r, kind="trigger") for r in tokens if r["from"] == a]
-        return tron_page(newest(rows), tron_tx, q, req)
-    return tron_page(tokens if q.get("contract_address", USDT_TRON) == USDT_TRON else [], tron_trc20, q, req)
+        return tron_page(newest(rows), tron_tx, q)
+    return tron_page(tokens if q.get("contract_address", USDT_TRON) == USDT_TRON else [], tron_trc20, q)
 
 
 # ---- /rates (Binance ticker price)
 
-def rates(p, q, req):
+def rates(p, q):
     if p != ["ticker", "price"]:
         return None
     symbol = q.get("symbol", "")
@@ -293,7 +276,7 @@ def tv_tx(coin, a, t):
     return tx
 
 
-def tokenview(p, q, req):
+def tokenview(p, q):
     digits = lambda *xs: all(x.isdigit() for x in xs)
     if len(p) == 3 and p[0] in COINS and p[1] == "address":
         kind, coin, a = "detail", p[0], p[2]
@@ -349,7 +332,7 @@ class Handler(BaseHTTPRequestHandler):
         parts = [unquote(s) for s in url.path.split("/") if s]
         query = {k: v[0] for k, v in parse_qs(url.query, keep_blank_values=True).items()}
         route = ROUTES.get(parts[0]) if parts else None
-        answer = route(parts[1:], query, self) if route else None
+        answer = route(parts[1:], query) if route else None
         status, body = answer or (404, {"message": "not found"})
         if isinstance(body, str):
             data, ctype = body.encode(), "text/plain; charset=utf-8"

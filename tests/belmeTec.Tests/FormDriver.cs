@@ -39,9 +39,10 @@ namespace belmeTec.Tests
 
         /// <summary>
         /// Runs the action while a timer answers every message box with the given result and accepts
-        /// every file dialog, and returns the texts of the boxes in the order they opened.
+        /// every file dialog (with fileName typed in, when given), and returns the texts of the
+        /// boxes in the order they opened.
         /// </summary>
-        public static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.Yes)
+        public static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.Yes, string fileName = null)
         {
             var texts = new List<string>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -59,6 +60,10 @@ namespace belmeTec.Tests
                     // (such as overwriting) are message boxes, answered first.
                     foreach (Form dialog in boxes.Count > 0 ? new List<Form>() : open.Where(form => form.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm").ToList())
                     {
+                        if (fileName != null)
+                        {
+                            Descendants(dialog).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                        }
                         // Clicked after this tick returns, so that the timer answers what the click opens.
                         Button accept = Descendants(dialog).OfType<Button>().First(button => button.Text == "Save" || button.Text == "Open");
                         dialog.BeginInvoke(new Action(accept.PerformClick));

@@ -17,7 +17,7 @@ namespace belmeTec.Tests
             {
                 Assert.Equal("866123456789012", FormDriver.Get<TextBox>(form, "txtImei").Text);
                 Assert.Equal("密码pass", FormDriver.Get<TextBox>(form, "txtPassword").Text);
-                Assert.Equal("4.0", FormDriver.Get<Label>(form, "labelVesion").Text);
+                Assert.Equal("4.2.1", FormDriver.Get<Label>(form, "labelVesion").Text);
                 Assert.True(FormDriver.Get<CheckBox>(form, "checkBoxRemeberMe").Checked);
             }
         }

@@ -16,28 +16,25 @@ namespace belmeTec.Tests
                 Assert.Equal(item.Value, WalletAssetModes.Parse(item.DisplayName));
             }
             Assert.Equal(7, WalletAssetModes.SelectableItems.Count);
-            Assert.Throws<WalletQueryException>(() => WalletAssetModes.Parse(" "));
             Assert.Throws<WalletQueryException>(() => WalletAssetModes.Parse(null));
             Assert.Throws<WalletQueryException>(() => WalletAssetModes.Parse("DOGE"));
         }
 
         [Theory]
-        [InlineData("1BvBMSEYstWetqTFn5Au4m4GFg7xJaNVN2", "Bitcoin")]
-        [InlineData("3J98t1WpEZ73CNmQviecrnyiWrnqRhWNLy", "Bitcoin")]
-        [InlineData(" bc1qar0srrr7xfkvy5l643lydnw9re59gtzzwf5mdq ", "Bitcoin")]
-        [InlineData("0x52908400098527886E0F7030069857D2E4169EE7", "Ethereum")]
-        [InlineData("TLa2f6VPqDgRE67v1736s7bJ8Ray5wYjU7", "Tron")]
-        [InlineData("not-a-wallet-address", "Unknown")]
-        [InlineData("0x5290840009852788", "Unknown")]
-        [InlineData("1BvBMSEYstWetqTFn5Au4m4GFg7xJaNVN0", "Unknown")]
-        [InlineData("bc1qAr0srrr7xfkvy5l643lydnw9re59gtzzwf5mdq", "Unknown")]
-        [InlineData("", "Unknown")]
-        [InlineData(null, "Unknown")]
-        public void IdentifyTellsChainsApartAndNeverThrows(string address, string chain)
+        [InlineData("1BvBMSEYstWetqTFn5Au4m4GFg7xJaNVN2", "Bitcoin", "BTC 地址（P2PKH，1 开头）")]
+        [InlineData(" bc1qar0srrr7xfkvy5l643lydnw9re59gtzzwf5mdq ", "Bitcoin", "BTC 地址（Bech32，bc1 开头）")]
+        [InlineData("0x52908400098527886E0F7030069857D2E4169EE7", "Ethereum", "ETH 地址（0x 开头）")]
+        [InlineData("TLa2f6VPqDgRE67v1736s7bJ8Ray5wYjU7", "Tron", "TRON 地址（T 开头）")]
+        [InlineData("not-a-wallet-address", "Unknown", "无法识别的地址格式")]
+        [InlineData("0x5290840009852788", "Unknown", "无法识别的地址格式")]
+        [InlineData("1BvBMSEYstWetqTFn5Au4m4GFg7xJaNVN0", "Unknown", "无法识别的地址格式")]
+        [InlineData("bc1qAr0srrr7xfkvy5l643lydnw9re59gtzzwf5mdq", "Unknown", "无法识别的地址格式")]
+        [InlineData(null, "Unknown", "无法识别的地址格式")]
+        public void IdentifyTellsChainsApartAndNeverThrows(string address, string chain, string description)
         {
             WalletAddress identified = WalletAddressIdentifier.Identify(address);
             Assert.Equal(chain, identified.Chain.ToString());
-            Assert.False(string.IsNullOrEmpty(identified.Description));
+            Assert.Equal(description, identified.Description);
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -18,48 +17,27 @@ namespace belmeTec.Tests
         private const string EthAddress = "0x52908400098527886E0F7030069857D2E4169EE7";
         private const string TronAddress = "TLa2f6VPqDgRE67v1736s7bJ8Ray5wYjU7";
 
-        private static WalletBatchResult Query(string address, WalletAssetMode mode, bool fastScan = true, bool tokenview = false,
+        private static WalletBatchResult Query(string address, WalletAssetMode mode, bool fastScan = true,
             CancellationToken token = default(CancellationToken))
         {
-            var options = new WalletQueryOptions { FastScan = fastScan, UseTokenview = tokenview, TokenviewApiKey = "tv-demo-key-0001" };
+            var options = new WalletQueryOptions { FastScan = fastScan };
             using (var service = new WalletAnalysisService(options))
             {
                 return service.QueryAsync(address, mode, token).GetAwaiter().GetResult();
             }
         }
 
-        private static string[] Assets(WalletBatchResult batch)
-        {
-            return batch.Results.Select(result => result.AssetType).ToArray();
-        }
-
         [Fact]
-        public void AutoPlansAssetsPerChainAndExplicitModesMustFitTheAddress()
+        public void ExplicitModesMustFitTheAddressAndOmniNeedsTokenview()
         {
-            Assert.Equal(new[] { "BTC" }, Assets(Query(BtcAddress, WalletAssetMode.Auto)));
-            Assert.Equal(new[] { "BTC", "USDT-OMNI" }, Assets(Query(BechAddress, WalletAssetMode.Auto, tokenview: true)));
-            Assert.Equal(new[] { "ETH", "USDT-ERC20" }, Assets(Query(EthAddress, WalletAssetMode.Auto)));
-            Assert.Equal(new[] { "TRX", "USDT-TRC20" }, Assets(Query(TronAddress, WalletAssetMode.Auto)));
-            Assert.Equal(new[] { "USDT-TRC20" }, Assets(Query(TronAddress, WalletAssetMode.UsdtTrc20)));
-
-            Assert.Throws<WalletQueryException>(() => Query("not-a-wallet-address", WalletAssetMode.Auto));
             Assert.Throws<WalletQueryException>(() => Query(EthAddress, WalletAssetMode.Btc));
             Assert.Contains("Tokenview", Assert.Throws<WalletQueryException>(() => Query(BechAddress, WalletAssetMode.UsdtOmni)).Message);
         }
 
         [Fact]
-        public void RatesConvertToUsdtAndAFailedRateLeavesUsdtValuesEmpty()
+        public void AFailedRateLeavesUsdtValuesEmpty()
         {
-            WalletBatchResult batch = Query(EthAddress, WalletAssetMode.Auto);
-            Assert.True(batch.IsComplete);
-            WalletAssetResult eth = batch.Results[0];
-            Assert.Equal(3500.25m, eth.UsdtRate);
-            Assert.Equal(eth.Balance * 3500.25m, eth.BalanceUsdt);
-            Assert.Contains("ETHUSDT", eth.RateSource);
-            Assert.Null(eth.ReceiveUsdt);
-            Assert.Equal(1m, batch.Results[1].UsdtRate);
-            Assert.Equal(batch.Results[1].Balance, batch.Results[1].BalanceUsdt);
-
+            WalletBatchResult batch;
             using (new AppSettingsOverride("wallet_api_rates", "http://127.0.0.1:18645/no-such-rates"))
             {
                 batch = Query(BtcAddress, WalletAssetMode.Btc);

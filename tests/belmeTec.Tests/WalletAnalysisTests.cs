@@ -269,8 +269,7 @@ namespace belmeTec.Tests
             Assert.Contains("为保护原始数据，不能覆盖当前导入文件。请使用其他文件名。",
                 FormDriver.AnswerMessageBoxes(() => FormDriver.Call(form, "另存为ToolStripMenuItem_Click")));
 
-            output.Text = target;
-            FormDriver.AnswerMessageBoxes(() => FormDriver.Call(form, "另存为ToolStripMenuItem_Click"));
+            FormDriver.AnswerMessageBoxes(() => FormDriver.Call(form, "另存为ToolStripMenuItem_Click"), fileName: "另存.xls");
 
             Assert.Equal(5, ExcelHelper.ImportExcelToDataTable(target, true).Rows.Count);
             Assert.True(File.Exists(Path.Combine(folder, "另存_交易明细.csv")));
