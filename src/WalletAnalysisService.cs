@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -324,13 +325,15 @@ namespace belmeTec
 
             string historyUrl = usdt
                 ? accountUrl + "/transactions/trc20?visible=true&limit=" + PageSize + "&contract_address=" + UsdtTrc20Contract
-                : accountUrl + "/transactions?visible=true&limit=" + PageSize;
+                : accountUrl + "/transactions?visible=true&search_internal=false&limit=" + PageSize;
             return await ScanHistoryAsync(result, "TronGrid", usdt ? "USDT-TRC20 转账" : "TRX 交易", null,
                 async cursor =>
                 {
                     JToken page = await GetJsonAsync(historyUrl + (cursor == null ? string.Empty : "&fingerprint=" + Uri.EscapeDataString(cursor)),
                         cursor == null ? result : null, false, token);
-                    return Tuple.Create(page["data"].ToList(), page["meta"] == null ? null : (string)page["meta"]["fingerprint"]);
+                    // The TRC20 list also holds approvals, which move nothing: only transfers count.
+                    return Tuple.Create(page["data"].Where(item => !usdt || (string)item["type"] == "Transfer").ToList(),
+                        page["meta"] == null ? null : (string)page["meta"]["fingerprint"]);
                 },
                 tx =>
                 {
@@ -672,7 +675,11 @@ namespace belmeTec
                     }
                     try
                     {
-                        return JToken.Parse(body);
+                        // Date-like texts stay text: Blockscout's paging cursor must go back as it came.
+                        using (var reader = new JsonTextReader(new StringReader(body)) { DateParseHandling = DateParseHandling.None })
+                        {
+                            return JToken.ReadFrom(reader);
+                        }
                     }
                     catch (JsonException ex)
                     {

@@ -58,6 +58,11 @@ def touching(rows, a):
     return newest([r for r in rows if a in (r["from"], r["to"])])
 
 
+def transfers(rows):
+    """USDT-TRC20 events without the approvals, which move nothing."""
+    return [r for r in rows if r.get("type", "Transfer") == "Transfer"]
+
+
 def flows(rows, a):
     """(received, sent) over transfers with from/to/value."""
     return (sum(r["value"] for r in rows if r["to"] == a), sum(r["value"] for r in rows if r["from"] == a))
@@ -80,7 +85,8 @@ def native(coin, a):
         received, sent = flows(ok, a)
         return bool(seen), received, sent + sum(t["fee"] for t in seen if t["from"] == a), ok
     rows = touching(LEDGER["trx" if coin == "trx" else "omni_usdt"], a)
-    return (bool(rows),) + flows(rows, a) + (rows,)
+    moved = rows + (touching(LEDGER["trx_internal"], a) if coin == "trx" else [])   # internal TRX moves the balance too
+    return (bool(moved),) + flows(moved, a) + (rows,)
 
 
 def usdt_balance(rows, a):
@@ -133,15 +139,20 @@ def blockstream(p, q):
 
 # ---- /blockscout (API v2)
 
+def scout_cursor(rows, done):
+    last = rows[done - 1]
+    return {"block_number": last["height"], "index": done, "items_count": done,
+            "inserted_at": iso(last["time"]), "hash": last["id"]}
+
+
 def scout_page(rows, render, q):
-    offset = int(q.get("items_count", "0"))        # ValueError -> 422 in the caller
-    if offset < 0:
+    """A cursor must come back with exactly the values given out; else ValueError -> 422 in the caller."""
+    offset = int(q.get("items_count", "0"))
+    if offset < 0 or offset > len(rows) or (offset and any(
+            q.get(k) != str(v) for k, v in scout_cursor(rows, offset).items())):
         raise ValueError
     page = rows[offset:offset + SCOUT_PAGE]
-    nxt = None
-    if offset + SCOUT_PAGE < len(rows):
-        done = offset + SCOUT_PAGE
-        nxt = {"block_number": page[-1]["height"], "index": done, "items_count": done}
+    nxt = scout_cursor(rows, offset + SCOUT_PAGE) if offset + SCOUT_PAGE < len(rows) else None
     return {"items": [render(r) for r in page], "next_page_params": nxt}
 
 
@@ -189,9 +200,13 @@ def blockscout(p, q):
 # ---- /trongrid (v1)
 
 def tron_tx(t):
+    if t["kind"] == "internal":     # no raw_data: a contract moved TRX within another transaction
+        return {"internal_tx_id": t["id"], "tx_id": t["tx"], "block_timestamp": t["time"] * 1000,
+                "from_address": t["from"], "to_address": t["to"],
+                "data": {"call_value": {"_": t["value"]}, "note": "63616c6c", "rejected": False}}
     if t["kind"] == "transfer":
         kind, value = "TransferContract", {"amount": t["value"], "owner_address": t["from"], "to_address": t["to"]}
-    else:   # the USDT transfer call sent by the owner
+    else:   # the USDT transfer or approve call sent by the owner
         kind, value = "TriggerSmartContract", {"owner_address": t["from"], "contract_address": USDT_TRON}
     return {"txID": t["id"], "blockNumber": t["height"], "block_timestamp": t["time"] * 1000,
             "ret": [{"contractRet": "SUCCESS"}],
@@ -200,7 +215,7 @@ def tron_tx(t):
 
 def tron_trc20(t):
     return {"transaction_id": t["id"], "block_timestamp": t["time"] * 1000, "from": t["from"], "to": t["to"],
-            "type": "Transfer", "value": str(t["value"]),
+            "type": t.get("type", "Transfer"), "value": str(t["value"]),
             "token_info": {"symbol": "USDT", "address": USDT_TRON, "decimals": 6, "name": "Tether USD"}}
 
 
@@ -228,7 +243,8 @@ def trongrid(p, q):
     if not is_tron(a):
         return 400, {"success": False, "error": "invalid address", "statusCode": 400}
     seen, received, sent, moves = native("trx", a)
-    tokens = touching(LEDGER["trx_usdt"], a)
+    events = touching(LEDGER["trx_usdt"], a)
+    tokens = transfers(events)
     if len(p) == 3:
         if not seen and not tokens:
             return 200, {"data": [], "success": True, "meta": {"at": int(time.time() * 1000), "page_size": 0}}
@@ -238,9 +254,11 @@ def trongrid(p, q):
                    "trc20": [{USDT_TRON: str(bal)}] if bal else []}
         return 200, {"data": [account], "success": True, "meta": {"at": int(time.time() * 1000), "page_size": 1}}
     if len(p) == 4:
-        rows = [dict(r, kind="transfer") for r in moves] + [dict(r, kind="trigger") for r in tokens if r["from"] == a]
+        rows = [dict(r, kind="transfer") for r in moves] + [dict(r, kind="trigger") for r in events if r["from"] == a]
+        if q.get("search_internal", "true") != "false":
+            rows += [dict(r, kind="internal") for r in touching(LEDGER["trx_internal"], a)]
         return tron_page(newest(rows), tron_tx, q)
-    return tron_page(tokens if q.get("contract_address", USDT_TRON) == USDT_TRON else [], tron_trc20, q)
+    return tron_page(events if q.get("contract_address", USDT_TRON) == USDT_TRON else [], tron_trc20, q)
 
 
 # ---- /rates (Binance ticker price)
@@ -297,7 +315,7 @@ def tokenview(p, q):
     if kind in ("tokenbalance", "tokentrans"):
         usdt = USDT_ETH if coin == "eth" else USDT_TRON
         held = (contract.lower() if coin == "eth" else contract) == usdt
-        rows = touching(LEDGER["eth_usdt" if coin == "eth" else "trx_usdt"], a) if held else []
+        rows = transfers(touching(LEDGER["eth_usdt" if coin == "eth" else "trx_usdt"], a)) if held else []
         if kind == "tokenbalance":
             bal = usdt_balance(rows, a)
             info = {"h": usdt, "s": "USDT", "f": "Tether USD", "d": "6"}

@@ -48,10 +48,22 @@ namespace belmeTec.Tests
             get { return Path.Combine(folder, "wallets_多链查询结果.xlsx"); }
         }
 
-        private void ImportSample()
+        /// <summary>
+        /// Imports a copy of the shipped sample, with the given rows (序号, 钱包地址, 资产类型, 备注) added.
+        /// </summary>
+        private void ImportSample(params string[][] addedRows)
         {
             string sample = Path.Combine(folder, "wallets.xlsx");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "样例数据", "虚拟币地址_样例.xlsx"), sample);
+            if (addedRows.Length > 0)
+            {
+                DataTable sheet = ExcelHelper.ImportExcelToDataTable(sample, true);
+                foreach (string[] row in addedRows)
+                {
+                    sheet.Rows.Add(row);
+                }
+                ExcelHelper.ExportWalletAnalysisToExcel(sample, sheet, null, false, "Sheet1");
+            }
             FormDriver.Call(form, "LoadExcelFile", sample);
         }
 
@@ -77,6 +89,17 @@ namespace belmeTec.Tests
         private static string Cell(DataRow row, string column)
         {
             return Convert.ToString(row[column], CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A full scan's outcome for the row's first asset: status, totals and transaction count.
+        /// </summary>
+        private static void AssertScanned(DataRow row, string receive, string spend, string count)
+        {
+            Assert.Equal("成功", Cell(row, "查询状态"));
+            Assert.Equal(receive, Cell(row, "钱包总转入额(原币)1"));
+            Assert.Equal(spend, Cell(row, "钱包总转出额(原币)1"));
+            Assert.Equal(count, Cell(row, "交易数1"));
         }
 
         private static string Usdt(decimal amount, decimal rate)
@@ -166,7 +189,10 @@ namespace belmeTec.Tests
         [Fact]
         public void FullScanRespectsPageLimitAndExportsDetails()
         {
-            ImportSample();
+            // Added: an ETH address with 51 transactions, two Blockscout pages, and the TRON address's
+            // TRX, whose transaction list holds an internal transaction unless it is left out.
+            ImportSample(new[] { "6", "0x8a240c4bb4d5df9af6fe0219573794ce0732e6fc", "", "" },
+                new[] { "7", "TLa2f6VPqDgRE67v1736s7bJ8Ray5wYjU7", "TRX", "" });
             Start(fastScan: false, maxPages: 1);
 
             DataRow btc = Results.Rows[0];
@@ -175,23 +201,31 @@ namespace belmeTec.Tests
             Assert.Contains(Control<ListBox>("listBoxLog").Items.Cast<string>(), line => line.Contains("已达到分页上限"));
 
             DataRow eth = Results.Rows[2];
-            Assert.Equal("成功", Cell(eth, "查询状态"));
-            Assert.Equal("3.25", Cell(eth, "钱包总转入额(原币)1"));
-            Assert.Equal("1.2", Cell(eth, "钱包总转出额(原币)1"));
-            Assert.Equal("4", Cell(eth, "交易数1"));
+            AssertScanned(eth, "3.25", "1.2", "4");
             Assert.Equal("1500.5", Cell(eth, "钱包总转入额(原币)2"));
             Assert.Equal("2022-03-14 09:12:44 UTC", Cell(eth, "钱包首次链上活动时间"));
             Assert.Equal(Usdt(3.25m * 3500.25m + 1500.5m, 1m), Cell(eth, "钱包总转入额USDT（所有地址汇总）"));
 
+            // USDT-TRC20: the list also holds an unlimited approval, which moves nothing.
             DataRow tron = Results.Rows[3];
-            Assert.Equal("3000", Cell(tron, "钱包总转入额(原币)1"));
-            Assert.Equal("1250.75", Cell(tron, "钱包总转出额(原币)1"));
+            AssertScanned(tron, "3000", "1250.75", "2");
 
             DataTable details = ExcelHelper.ImportCsvToDataTable(Path.Combine(folder, "wallets_多链查询结果_交易明细.csv"), true);
             Assert.Equal(5, details.Rows.Cast<DataRow>().Count(row => Cell(row, "源数据行号") == "4"));
-            int btcDetails = details.Rows.Cast<DataRow>().Count(row => Cell(row, "源数据行号") == "2");
-            Assert.InRange(btcDetails, 25, 50);
+            Assert.Equal(38, details.Rows.Cast<DataRow>().Count(row => Cell(row, "源数据行号") == "2"));
             Assert.Equal(0, details.Rows.Cast<DataRow>().Count(row => Cell(row, "源数据行号") == "6"));
+
+            Start(fastScan: false, resume: false);
+            // Received 0.01 ETH x k for k = 1..40 (8.2); paid 11 x 0.25 ETH, with 11 x 0.0021 ETH fees.
+            DataRow busy = Results.Rows[5];
+            AssertScanned(busy, "8.2", "2.75", "51");
+            Assert.Equal("5.4269", Cell(busy, "钱包当前余额(原币)1"));
+            Assert.Equal("2023-09-04 01:05:17 UTC", Cell(busy, "钱包首次链上活动时间"));
+            // TRX: 1500 + 250.5 in and 800 out by transfer; the internal 42 TRX is in the balance only;
+            // 5 transactions: 3 transfers and the USDT transfer and approve calls.
+            DataRow trx = Results.Rows[6];
+            AssertScanned(trx, "1750.5", "800", "5");
+            Assert.Equal("992.5", Cell(trx, "钱包当前余额(原币)1"));
         }
 
         [Fact]
