@@ -115,8 +115,10 @@ namespace belmeTec
                 if (mainMenu != null)
                 {
                     mainMenu.Dock = DockStyle.Top;
-                    form.Controls.SetChildIndex(mainMenu, 0);
-                    form.Controls.SetChildIndex(rootLayout, 1);
+                    // Docking runs from the last child to the first, so the fill layout stands
+                    // before the menu and takes the area below it.
+                    form.Controls.SetChildIndex(rootLayout, 0);
+                    form.Controls.SetChildIndex(mainMenu, 1);
                 }
                 else
                 {

@@ -26,7 +26,7 @@ namespace belmeTec.Tests
                 ResponsiveFormLayout.ConfigureBatchTool(form, workspace, left, right, progress, 90F);
 
                 var root = (TableLayoutPanel)form.Controls["responsiveRootLayout"];
-                Assert.Equal(new object[] { menu, root }, new object[] { form.Controls[0], form.Controls[1] });
+                Assert.Equal(new Rectangle(0, menu.Bottom, form.ClientSize.Width, form.ClientSize.Height - menu.Bottom), root.Bounds);
                 Assert.Equal(DockStyle.Top, menu.Dock);
                 Assert.Equal(FormBorderStyle.Sizable, form.FormBorderStyle);
                 Assert.Equal(3, root.RowStyles.Count);
