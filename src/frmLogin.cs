@@ -213,12 +213,12 @@ namespace belmeTec
 
                                     app.Settings["app_set_cAndroidChatGPTPassword"].Value = jo["cAndroidChatGPTPassword"].ToString();
                                     
-                                    string isold = jo["isOpenZeus"].ToString();
-                                    string oldSeus = jo["cZeusUrl"].ToString();
+                                    string isOpenZeus = jo["isOpenZeus"].ToString();
+                                    string zeusUrl = jo["cZeusUrl"].ToString();
                                     
                                     configuration.Save(ConfigurationSaveMode.Modified);
 
-                                    frmMainIxvonia fm = new frmMainIxvonia(realimei.ToString(), password.ToString(), vip_overtime.ToString(),isold,oldSeus);
+                                    frmMainIxvonia fm = new frmMainIxvonia(realimei.ToString(), password.ToString(), vip_overtime.ToString(),isOpenZeus,zeusUrl);
                                     this.Hide();
                                     fm.ShowDialog();
                                     this.Dispose();
